@@ -1,0 +1,38 @@
+using UnityEngine;
+
+public class GoldManager {
+
+	private static string currentGoldKey = "currentGoldKey";
+
+	private int maxAd = 10;
+
+	private int goldAd = 10;
+
+	private int life = 50;
+
+	public static int gold(){
+		return PlayerPrefs.GetInt(currentGoldKey);
+	}
+
+
+	public GoldManager(){
+
+	}
+
+	public static bool addGold(int gold){
+		int value = PlayerPrefs.GetInt (currentGoldKey);
+		PlayerPrefs.SetInt (currentGoldKey, value + gold);
+		return true;
+	}
+
+	public static bool costGold(int gold){
+		bool isCost = false;
+		int value = PlayerPrefs.GetInt (currentGoldKey);
+		if(value >= gold){
+			PlayerPrefs.SetInt (currentGoldKey, value- gold);
+			isCost = true;
+		}
+		return isCost;
+	}
+
+}
