@@ -79,10 +79,12 @@ public class RuleTests {
 	[Fact]
 	public void historyScoreGoesOnTheBoardOfItsModeAndTypeBestFirstTenAtMost(){
 		ScoreManaer.saveCurrentScore(2, 1, 3, 500);
-		ScoreManaer.saveHistoryScore();
+		Assert.Equal(1, ScoreManaer.saveHistoryScore());
 		Assert.Equal(0, ScoreManaer.saveHistoryScore());
 		ScoreManaer.saveCurrentScore(2, 1, 5, 900);
 		Assert.Equal(1, ScoreManaer.saveHistoryScore());
+		ScoreManaer.saveCurrentScore(2, 1, 2, 300);
+		Assert.Equal(3, ScoreManaer.saveHistoryScore());
 		ScoreManaer.saveCurrentScore(2, 2, 1, 100);
 		ScoreManaer.saveHistoryScore();
 		ScoreManaer.saveCurrentScore(3, 4, 2, 300);
@@ -90,7 +92,7 @@ public class RuleTests {
 		ScoreManaer.saveCurrentScore(3, 1, 2, 0);
 		Assert.Equal(0, ScoreManaer.saveHistoryScore());
 
-		Assert.Equal(new[] { 900, 500 }, ScoreManaer.getScoreSelectSort(1).scorelist.Select(s => s.score));
+		Assert.Equal(new[] { 900, 500, 300 }, ScoreManaer.getScoreSelectSort(1).scorelist.Select(s => s.score));
 		Assert.Equal(5, ScoreManaer.getScoreSelectSort(1).scorelist[0].checkPoint);
 		Assert.Equal(new[] { 100 }, ScoreManaer.getScoreSelectSort(2).scorelist.Select(s => s.score));
 		Assert.Equal(new[] { 300 }, ScoreManaer.getScoreSort().scorelist.Select(s => s.score));
@@ -99,6 +101,8 @@ public class RuleTests {
 			ScoreManaer.saveCurrentScore(2, 1, 1, 1000 + i);
 			ScoreManaer.saveHistoryScore();
 		}
+		ScoreManaer.saveCurrentScore(2, 1, 1, 200);
+		Assert.Equal(0, ScoreManaer.saveHistoryScore());
 		List<Score> board = ScoreManaer.getScoreSelectSort(1).scorelist;
 		Assert.Equal(10, board.Count);
 		Assert.Equal(1009, board[0].score);

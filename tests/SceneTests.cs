@@ -101,11 +101,11 @@ public class SceneTests {
 
 	[Fact]
 	public void logoutReturnsToStartSignedOutAndTheBannerFollowsTheScenes(){
+		open(true);
 		StringWriter output = new StringWriter();
 		TextWriter console = Console.Out;
 		Console.SetOut(output);
 		try {
-			open(true);
 			Host.Command("click aboutGame");
 			Host.Command("wait 0.1");
 			Assert.Equal("Guide", scene);
@@ -117,6 +117,6 @@ public class SceneTests {
 		Assert.Equal("Start", scene);
 		Assert.False(GameToSDK.isLogin);
 		string[] banner = output.ToString().Split('\n').Where(line => line.StartsWith("(the banner")).ToArray();
-		Assert.Equal(new[] { "shows", "closes", "shows", "closes", "shows" }, banner.Select(line => line.Split(' ')[2].TrimEnd(')', '\r')));
+		Assert.Equal(new[] { "closes", "shows", "closes", "shows" }, banner.Select(line => line.Split(' ')[2].TrimEnd(')', '\r')));
 	}
 }

@@ -72,6 +72,9 @@ public class ScoreManaer : MonoBehaviour {
 			}
 			if(location == -1){
 				scoreSort.scorelist.Add(score);
+				if(scoreSort.scorelist.Count <= 10){
+					back = scoreSort.scorelist.Count;
+				}
 			}else{
 				scoreSort.scorelist.Insert(location,score);
 			}
@@ -85,6 +88,7 @@ public class ScoreManaer : MonoBehaviour {
 			scoreSort = new ScoreSort();
 			scoreSort.scorelist = new List<Score>();
 			scoreSort.scorelist.Add(score);
+			back = 1;
 			
 			//存储文件，限制数量为10条
 			if(scoreSort.scorelist.Count>=11){

@@ -23,13 +23,7 @@ namespace UnityEngine {
 			later = new List<Action>();
 			messages.ForEach(message => message());
 
-			List<MonoBehaviour> behaviours = GameObject.all.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
-			foreach(MonoBehaviour behaviour in behaviours.Where(b => !b.started).ToList()){
-				if(!behaviour.gameObject.destroyed && behaviour.gameObject.activeInHierarchy){
-					behaviour.started = true;
-					behaviour.Call("Start");
-				}
-			}
+			List<MonoBehaviour> behaviours = StartAll();
 			foreach(MonoBehaviour behaviour in behaviours.Where(Live)){
 				behaviour.Call("Update");
 			}
@@ -46,7 +40,22 @@ namespace UnityEngine {
 			List<GameObject> gone = doomed;
 			doomed = new List<GameObject>();
 			gone.ForEach(go => go.Remove());
-			SceneManager.Open();
+			//a new scene starts before anyone sees it
+			if(SceneManager.Open()){
+				StartAll();
+			}
+		}
+
+		//the behaviours of the active objects, each started once
+		private static List<MonoBehaviour> StartAll(){
+			List<MonoBehaviour> behaviours = GameObject.all.Where(go => go.activeInHierarchy).SelectMany(go => go.components.OfType<MonoBehaviour>()).ToList();
+			foreach(MonoBehaviour behaviour in behaviours.Where(b => !b.started).ToList()){
+				if(!behaviour.gameObject.destroyed && behaviour.gameObject.activeInHierarchy){
+					behaviour.started = true;
+					behaviour.Call("Start");
+				}
+			}
+			return behaviours;
 		}
 
 		private static bool Live(MonoBehaviour behaviour){
@@ -117,14 +126,15 @@ namespace UnityEngine.SceneManagement {
 		}
 
 		//at the end of the frame, the current scene goes and the next is built
-		internal static void Open(){
+		internal static bool Open(){
 			if(next == null){
-				return;
+				return false;
 			}
 			GameObject.all.ToList().ForEach(go => go.Remove());
 			active = next;
 			next = null;
 			scenes[active]();
+			return true;
 		}
 	}
 }
