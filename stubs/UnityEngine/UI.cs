@@ -42,8 +42,8 @@ namespace UnityEngine.Events {
 namespace UnityEngine.UI {
 
 	public class Graphic : UIBehaviour {
-		public Color color = new Color(1, 1, 1, 1);
-		public bool raycastTarget = true;
+		public Color color;
+		public bool raycastTarget;
 	}
 
 	public class Image : Graphic {
@@ -51,14 +51,14 @@ namespace UnityEngine.UI {
 	}
 
 	public class Text : Graphic {
-		public string text = "";
+		public string text;
 		public Font font;
-		public int fontSize = 14;
+		public int fontSize;
 		public TextAnchor alignment;
 	}
 
 	public class Slider : UIBehaviour {
-		public float maxValue = 1;
+		public float maxValue;
 		public float value;
 	}
 
