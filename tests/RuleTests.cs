@@ -56,6 +56,8 @@ public class RuleTests {
 		Assert.True(target(4, 3).valid(12, 4));
 		Assert.True(target(4, 3).valid(4, 12));
 		Assert.False(target(4, 3).valid(8, 2));
+		Assert.False(target(4, 3).valid(7, 2));
+		Assert.False(target(4, 3).valid(2, 7));
 	}
 
 	private static Level target(int type, int result){

@@ -47,9 +47,9 @@ public class Level {
 				back = true;
 			}
 		}else if(type == 4){
-			if(result == num1 / num2){
+			if(num1 % num2 == 0 && result == num1 / num2){
 				back = true;
-			}else if(result == num2 / num1){
+			}else if(num2 % num1 == 0 && result == num2 / num1){
 				back = true;
 			}
 		}
