@@ -22,7 +22,7 @@ public class SingleToggle : MonoBehaviour {
 		rank = GameObject.Find("ScrollView").GetComponent<Rank>();
 
 		//加法排行榜
-		Toggle plusMarker = transform.GetChild(0).gameObject.GetComponent<Toggle>() as Toggle;
+		Toggle plusMarker = transform.GetChild(0).gameObject.GetComponent<Toggle>();
 		
 		//为开关添加事件
 		plusMarker.onValueChanged.AddListener(delegate (bool isOn) {
@@ -30,7 +30,7 @@ public class SingleToggle : MonoBehaviour {
 		});
 
 		//减法排行榜
-		Toggle minusMarker = transform.GetChild(1).gameObject.GetComponent<Toggle>() as Toggle;
+		Toggle minusMarker = transform.GetChild(1).gameObject.GetComponent<Toggle>();
 		
 		//为开关添加事件
 		minusMarker.onValueChanged.AddListener(delegate (bool isOn) {
@@ -38,7 +38,7 @@ public class SingleToggle : MonoBehaviour {
 		});
 
 		//乘法排行榜
-		Toggle multiplyMarker = transform.GetChild(2).gameObject.GetComponent<Toggle>() as Toggle;
+		Toggle multiplyMarker = transform.GetChild(2).gameObject.GetComponent<Toggle>();
 		
 		//为开关添加事件
 		multiplyMarker.onValueChanged.AddListener(delegate (bool isOn) {
@@ -46,7 +46,7 @@ public class SingleToggle : MonoBehaviour {
 		});
 
 		//除法排行榜
-		Toggle divideMarker = transform.GetChild(3).gameObject.GetComponent<Toggle>() as Toggle;
+		Toggle divideMarker = transform.GetChild(3).gameObject.GetComponent<Toggle>();
 		
 		//为开关添加事件
 		divideMarker.onValueChanged.AddListener(delegate (bool isOn) {
