@@ -816,11 +816,11 @@ public class Game : MonoBehaviour
     {
         string time = DateTime.Now.ToString("yyyyMMdd");
         int count = PlayerPrefs.GetInt(time);
-        if (count < 10)
+        if (count < GoldManager.maxAd)
         {
             count++;
             PlayerPrefs.SetInt(time, count);
-            GoldManager.addGold(10);
+            GoldManager.addGold(GoldManager.goldAd);
             Text text = goldText.GetComponent<Text>();
             text.text = "复活需要50彩虹糖，您的彩虹糖余额为：" + GoldManager.gold();
         }
@@ -833,9 +833,9 @@ public class Game : MonoBehaviour
     //复活
     public void gameRelive()
     {
-        if (GoldManager.gold() >= 50)
+        if (GoldManager.gold() >= GoldManager.life)
         {
-            GoldManager.costGold(50);
+            GoldManager.costGold(GoldManager.life);
             adPanel.SetActive(false);
             overPanel.SetActive(false);
             AudioSource audioGo = this.gameObject.GetComponent<AudioSource>();

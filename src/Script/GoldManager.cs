@@ -4,11 +4,11 @@ public class GoldManager {
 
 	private static string currentGoldKey = "currentGoldKey";
 
-	private int maxAd = 10;
+	public static int maxAd = 10;
 
-	private int goldAd = 10;
+	public static int goldAd = 10;
 
-	private int life = 50;
+	public static int life = 50;
 
 	public static int gold(){
 		return PlayerPrefs.GetInt(currentGoldKey);

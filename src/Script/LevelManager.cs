@@ -182,14 +182,14 @@ public class LevelManager {
 	public static Level getNext(Level level, int mode){
 		Level back = null;
 		if(mode == 1 || mode == 2){
-			if(level.qindex == 5){
+			if(level.qindex == level.qcount){
 				back = getLevel(level.name + 1, 1, level.type, mode);
 			}else{
 				back = getLevel(level.name, level.qindex + 1, level.type, mode);
 			}
 		}else{
 			int type = level.type;
-			if(level.qindex == 5){
+			if(level.qindex == level.qcount){
 				if(type == 1){
 					type = 2;
 				}else if(type == 2){
