@@ -101,15 +101,15 @@ public class Game : MonoBehaviour
         gamepause = !gamepause;
         if(gamepause)
         {
-            AudioSource audioButton = this.gameObject.GetComponent<AudioSource>();
-            audioButton.Pause();
+            AudioSource audioMusic = this.gameObject.GetComponent<AudioSource>();
+            audioMusic.Pause();
             Time.timeScale = 0;
             pausePanel.SetActive(true);
         }
         else
         {
-            AudioSource audioButton = this.gameObject.GetComponent<AudioSource>();
-            audioButton.Play();
+            AudioSource audioMusic = this.gameObject.GetComponent<AudioSource>();
+            audioMusic.Play();
             Time.timeScale = 1;
             pausePanel.SetActive(false);
         }
@@ -122,12 +122,12 @@ public class Game : MonoBehaviour
         //RectTransform
         GameObject go = new GameObject(goName, typeof(Image));
 
-        Rigidbody2D rag = go.AddComponent<Rigidbody2D>();
-        rag.bodyType = RigidbodyType2D.Dynamic;
-        rag.simulated = true;
-        rag.angularDrag = 0.05f;
-        rag.gravityScale = 0.0f;
-        rag.constraints = RigidbodyConstraints2D.FreezeRotation;
+        Rigidbody2D body = go.AddComponent<Rigidbody2D>();
+        body.bodyType = RigidbodyType2D.Dynamic;
+        body.simulated = true;
+        body.angularDrag = 0.05f;
+        body.gravityScale = 0.0f;
+        body.constraints = RigidbodyConstraints2D.FreezeRotation;
 
 
         CircleCollider2D cc = go.AddComponent<CircleCollider2D>();
@@ -135,8 +135,7 @@ public class Game : MonoBehaviour
         cc.offset= new Vector2(0,10);
         //IMage BG
         Image imageGo = go.GetComponent<Image>();
-        string BG_Name = ball.bgName;
-        Sprite sprite = Resources.Load<Sprite>(BG_Name);
+        Sprite sprite = Resources.Load<Sprite>(ball.bgName);
         imageGo.sprite = sprite;
         imageGo.raycastTarget = true;
         imageGo.color = new Color(1,1,1,0);
@@ -161,8 +160,7 @@ public class Game : MonoBehaviour
         GameObject goPic = new GameObject("ballimage", typeof(Image));
         Image imagePic = goPic.GetComponent<Image>();
 
-        string Pic_Name = ball.picName;
-        Sprite spritePic = Resources.Load<Sprite>(Pic_Name);
+        Sprite spritePic = Resources.Load<Sprite>(ball.picName);
         imagePic.sprite = spritePic;
         imagePic.raycastTarget = false;
 
@@ -182,8 +180,7 @@ public class Game : MonoBehaviour
 
         GameObject goPicLine = new GameObject("ballimageline", typeof(Image));
         Image imagePicLine = goPicLine.GetComponent<Image>();
-        string Line_Name = ball.lineName;
-        Sprite spritePicLine = Resources.Load<Sprite>(Line_Name);
+        Sprite spritePicLine = Resources.Load<Sprite>(ball.lineName);
         imagePicLine.sprite = spritePicLine;
         imagePicLine.raycastTarget = false;
         RectTransform rectPicLine = imagePicLine.GetComponent<RectTransform>();
@@ -275,7 +272,7 @@ public class Game : MonoBehaviour
         }
     }
 
-    public void addBall(GameObject go)
+    public void removeBall(GameObject go)
     {
         if (go == firstGo)
         {
@@ -488,7 +485,7 @@ public class Game : MonoBehaviour
         setLevelInfo(gameLevel, type);
     }
 
-    private void addAnimationClick(GameObject go,bool s)
+    private void addAnimationClick(GameObject go,bool selected)
     {
         Animator animator = go.GetComponent<Animator>();
         if (animator == null)
@@ -497,7 +494,7 @@ public class Game : MonoBehaviour
             RuntimeAnimatorController rac = Resources.Load<RuntimeAnimatorController>("Animations/ballselect");
             animator.runtimeAnimatorController = rac;
         }
-        if(s)
+        if(selected)
         {
             animator.SetTrigger("ballselect");
         }
@@ -561,11 +558,11 @@ public class Game : MonoBehaviour
             GameObject goText2 = secondGo.transform.Find("ballimage/balltext").gameObject;
             Text textGo2 = goText2.GetComponent<Text>();
 
-            int childCount = int.Parse(textGo.text);
-            int childCount2 = int.Parse(textGo2.text);
+            int num1 = int.Parse(textGo.text);
+            int num2 = int.Parse(textGo2.text);
 
             //判断是否相加为目标值
-            bool valid = gameLevel.valid(childCount,childCount2);
+            bool valid = gameLevel.valid(num1,num2);
             if (valid)
             {
                 AudioSource audioSourceTime = timeSlider.GetComponent<AudioSource>();
@@ -655,8 +652,8 @@ public class Game : MonoBehaviour
                 //清除泡泡
                 goList.Clear();
 
-                AudioSource auidoErr = gamePanel.GetComponent<AudioSource>();
-                auidoErr.Play();
+                AudioSource audioRight = gamePanel.GetComponent<AudioSource>();
+                audioRight.Play();
                 combo++;
 
                 int costTime = (int)(gameLevel.time - gametime);
@@ -696,8 +693,8 @@ public class Game : MonoBehaviour
             else
             {
                 combo = 0;
-                AudioSource auidoErr=errorGo.GetComponent<AudioSource>();
-                auidoErr.Play();
+                AudioSource audioError=errorGo.GetComponent<AudioSource>();
+                audioError.Play();
 
                 errorPanel.SetActive(true);
                 Invoke("clearError", 0.5f);
@@ -759,8 +756,8 @@ public class Game : MonoBehaviour
         overPanel.SetActive(true);
         AudioSource audioLose = loseGo.GetComponent<AudioSource>();
         audioLose.Play();
-        AudioSource audioButton = this.gameObject.GetComponent<AudioSource>();
-        audioButton.Stop();
+        AudioSource audioMusic = this.gameObject.GetComponent<AudioSource>();
+        audioMusic.Stop();
 
         if (score>0)
         {
@@ -775,11 +772,11 @@ public class Game : MonoBehaviour
 
         Text scoreLevelText = finleveltext.GetComponent<Text>();
         scoreLevelText.text = gameLevel.name + "";
-        Text scoreText = finscoretext.GetComponent<Text>();
-        scoreText.text = score + "";
+        Text finScoreText = finscoretext.GetComponent<Text>();
+        finScoreText.text = score + "";
 
-        Text scoreText1 = this.scoreText.GetComponent<Text>();
-        scoreText1.text = score + "";
+        Text textScore = scoreText.GetComponent<Text>();
+        textScore.text = score + "";
     }
 
     //游戏失败
@@ -788,8 +785,8 @@ public class Game : MonoBehaviour
         if (GameToSDK.showAd && !relive)
         {
             gameover = true;
-            AudioSource audioButton = this.gameObject.GetComponent<AudioSource>();
-            audioButton.Stop();
+            AudioSource audioMusic = this.gameObject.GetComponent<AudioSource>();
+            audioMusic.Stop();
 
             Text text = goldText.GetComponent<Text>();
             text.text = "复活需要50彩虹糖，您的彩虹糖余额为：" + GoldManager.gold();
@@ -801,18 +798,18 @@ public class Game : MonoBehaviour
             gameRealFail();
         }
     }
-    float current = 0;//两个按钮不能同时点击问题
+    float videoTime = 0;//两个按钮不能同时点击问题
     public void gameReliveAd()
     {
-        if(Time.time - current>=3)
+        if(Time.time - videoTime>=3)
         {
-            current = Time.time;
+            videoTime = Time.time;
             GameToSDK.getInstance().showVideo();
         }
       
     }
 
-    public void addScore()
+    public void addGold()
     {
         string time = DateTime.Now.ToString("yyyyMMdd");
         int count = PlayerPrefs.GetInt(time);
@@ -838,8 +835,8 @@ public class Game : MonoBehaviour
             GoldManager.costGold(GoldManager.life);
             adPanel.SetActive(false);
             overPanel.SetActive(false);
-            AudioSource audioGo = this.gameObject.GetComponent<AudioSource>();
-            audioGo.Play();
+            AudioSource audioMusic = this.gameObject.GetComponent<AudioSource>();
+            audioMusic.Play();
             for (int i=0;i< lifeList.Count;i++)
             {
                 GameObject go = lifeList[i];
@@ -872,15 +869,15 @@ public class Game : MonoBehaviour
             gametime = Time.time - starttime;
             Slider sliderTime=timeSlider.GetComponent<Slider>();
             AudioSource audioSourceTime = timeSlider.GetComponent<AudioSource>();
-            float temp = sliderTime.maxValue - gametime;
-            sliderTime.value = temp;
+            float timeLeft = sliderTime.maxValue - gametime;
+            sliderTime.value = timeLeft;
             //播放警告
-            if (temp <= (sliderTime.maxValue / 4) && !audioSourceTime.isPlaying)
+            if (timeLeft <= (sliderTime.maxValue / 4) && !audioSourceTime.isPlaying)
             {
                 audioSourceTime.Play();
             }
             //时间到了
-            if (temp <= 0)
+            if (timeLeft <= 0)
             {
                 combo = 0;
                 //关闭警告

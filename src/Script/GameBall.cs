@@ -27,7 +27,7 @@ public class GameBall : MonoBehaviour {
 
 	public void OnComplete() {
 		if(game != null) {
-			game.addBall(gameObject);
+			game.removeBall(gameObject);
 		}
 	}
 }

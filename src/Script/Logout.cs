@@ -39,7 +39,7 @@ public class Logout : MonoBehaviour {
 	/// <param name="s">S.</param>
 	public void videoComplete(string s){		
 		Game game = GameObject.Find("Creater").GetComponent<Game>();
-		game.addScore();
+		game.addGold();
 		
 	}
 }
