@@ -129,9 +129,9 @@ public class RuleTests {
 		Assert.Equal(numbers, balls.Select(b => b.number).OrderBy(n => n));
 		Assert.Equal(9, balls.Select(b => b.picName).Distinct().Count());
 		foreach(Ball a in balls){
-			Assert.True(a.postion.y <= -700);
+			Assert.True(a.position.y <= -700);
 			foreach(Ball b in balls.Where(b => b != a)){
-				Assert.True(Mathf.Sqrt(Mathf.Pow(a.postion.x - b.postion.x, 2) + Mathf.Pow(a.postion.y - b.postion.y, 2)) > 280);
+				Assert.True(Mathf.Sqrt(Mathf.Pow(a.position.x - b.position.x, 2) + Mathf.Pow(a.position.y - b.position.y, 2)) > 280);
 			}
 		}
 	}

@@ -148,7 +148,7 @@ public class Game : MonoBehaviour
         rect.anchorMax = new Vector2(0.5f, 0.5f);
         rect.anchorMin = new Vector2(0.5f, 0.5f);
         rect.pivot= new Vector2(0.5f, 0.5f);
-        rect.anchoredPosition= ball.postion;
+        rect.anchoredPosition= ball.position;
         rect.sizeDelta = ball.bgNameSize;
 
 
@@ -236,15 +236,15 @@ public class Game : MonoBehaviour
             Ball ball = ballist[i];
             if (lastY < -600)
             {
-                ball.postion = new Vector2(ball.postion.x, ball.postion.y - 300);
+                ball.position = new Vector2(ball.position.x, ball.position.y - 300);
             }
             else if (lastY < -500)
             {
-                ball.postion = new Vector2(ball.postion.x, ball.postion.y - 200);
+                ball.position = new Vector2(ball.position.x, ball.position.y - 200);
             }
             else if (lastY < -400)
             {
-                ball.postion = new Vector2(ball.postion.x, ball.postion.y - 100);
+                ball.position = new Vector2(ball.position.x, ball.position.y - 100);
             }
              GameObject go= createObjectBall(ball);
             addAnimation(go,0);

@@ -81,7 +81,7 @@ public class Rank : MonoBehaviour {
 	/// <param name="parentTransform">Parent transform.</param>
 	/// <param name="name">Name.</param>
 	/// <param name="r">The value to show.</param>
-		private void createText(Transform parentTransform,string name,int r,float achorMinX,float achorMaxX){
+		private void createText(Transform parentTransform,string name,int r,float anchorMinX,float anchorMaxX){
 		GameObject itemText = new GameObject(name, typeof(Text));
 		Text iText = itemText.GetComponent<Text>();
 		iText.text = r+"";
@@ -98,8 +98,8 @@ public class Rank : MonoBehaviour {
 		itemTextTran.SetParent(parentTransform);
 		itemTextTran.localPosition = new Vector3(0,0,0);
 		itemTextTran.localScale = new Vector3(1,1,1);
-		itemTextTran.anchorMin = new Vector2(achorMinX,0);
-		itemTextTran.anchorMax = new Vector2(achorMaxX,1);
+		itemTextTran.anchorMin = new Vector2(anchorMinX,0);
+		itemTextTran.anchorMax = new Vector2(anchorMaxX,1);
 		itemTextTran.anchoredPosition=new Vector2(0f,0f);
 		itemTextTran.pivot = new Vector2(0.5f,0.5f);
 	}

@@ -6,7 +6,7 @@ public class Ball
     public int number;
     public int type;
     public int name;
-    public Vector2 postion;
+    public Vector2 position;
     public Vector3 scale;
     public string picName;
     public string bgName;

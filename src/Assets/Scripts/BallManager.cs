@@ -58,7 +58,7 @@ public class BallManager
         ball.scale = new Vector3(small * 0.1f, small * 0.1f, small * 0.1f);
         int x = UnityEngine.Random.Range(0, lenX);
         Vector2 pot = new Vector2(x - lenX / 2f, initY);
-        ball.postion = pot;
+        ball.position = pot;
         return ball;
     }
     private static void Shuffle(List<int> deck)
@@ -75,7 +75,7 @@ public class BallManager
     {
         List<Ball> ballList = new List<Ball>();
         List<string> nameList = new List<string>();
-        List<Vector2> postionList = new List<Vector2>();
+        List<Vector2> positionList = new List<Vector2>();
         List<int> numList= level.numList;
         Shuffle(numList);
         for (int i=0;i< numList.Count;i++)
@@ -128,9 +128,9 @@ public class BallManager
             while (true)
             {
                 bool flag = true;
-                for (int j = 0; j < postionList.Count; j++)
+                for (int j = 0; j < positionList.Count; j++)
                 {
-                    Vector2 pos = postionList[j];
+                    Vector2 pos = positionList[j];
                     float pow = Mathf.Pow((pos.x - pot.x), 2) + Mathf.Pow((pos.y - pot.y), 2);
                     float length = Mathf.Sqrt(pow);
                     if (length <= balllen) {
@@ -141,7 +141,7 @@ public class BallManager
                 }
                 if (flag)
                 {
-                    postionList.Add(pot);
+                    positionList.Add(pot);
                     break;
                 }
                 x = UnityEngine.Random.Range(0, lenX);
@@ -164,7 +164,7 @@ public class BallManager
                 pot = new Vector2(x, Y);
             }
             Vector2 pot1 = new Vector2(x - lenX / 2f, initY - Y);
-            ball.postion = pot1;
+            ball.position = pot1;
             ballList.Add(ball);
         }
         return ballList;
